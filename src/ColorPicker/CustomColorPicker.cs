@@ -45,6 +45,7 @@ namespace ColorPicker
 		/// </summary>
 		private const bool defaultContinuousScroll = true;		//デフォルトカラー状態
 		private  ColorChangedEventHandler colorChangedHandler;					//カラー変更イベント保持
+		private bool settingColor;		//Colorプロパティで色を設定中
 		/// <summary>
 		/// Set by the owner. Pary_Click reports the clicked cell to the first of these that is not
 		/// null.
@@ -513,8 +514,9 @@ namespace ColorPicker
 		/// </summary>
 		private void FireColorChangedEvent()
 			{
-			// With no subscriber, nothing is built or raised.
-			if (colorChangedHandler != null)
+			// With no subscriber, nothing is built or raised, nor while the Color setter moves
+			// the scroll bars one by one.
+			if (colorChangedHandler != null && !settingColor)
 				{
 				// The color is read from the scroll bars, which already hold the new value when
 				// their ValueChanged runs.
@@ -565,15 +567,16 @@ namespace ColorPicker
 				if (value != Color.FromArgb(ScrollBarRed.Value, ScrollBarGreen.Value,
 											ScrollBarBlue.Value))
 					{
-					// Channels are written in the order red, blue, green, and each write that
-					// changes a value raises ColorChanged through its scroll bar handler. Going
-					// from white to black, a subscriber sees (0,255,255), then (0,255,0), then
-					// (0,0,0), and (0,0,0) once more from the call below. R, G and B are bytes, 0
-					// to 255, inside the scroll bars' 0 to 270. The alpha of value is dropped, and
-					// the getter always returns alpha 255.
+					// Channels are written in the order red, blue, green. The scroll bar handlers
+					// raise nothing meanwhile, so a subscriber sees only the new colour, once, from
+					// the call below, and never a mix of old and new channels. R, G and B are
+					// bytes, 0 to 255, inside the scroll bars' 0 to 270. The alpha of value is
+					// dropped, and the getter always returns alpha 255.
+					settingColor = true;
 					ScrollBarRed.Value = value.R;
 					ScrollBarBlue.Value = value.B;
 					ScrollBarGreen.Value = value.G;
+					settingColor = false;
 					FireColorChangedEvent();
 					}
 				}

@@ -65,6 +65,7 @@ namespace IconDraw {
             this.ShowIcon = false;
             this.Text = "Form16";
             this.Load += new System.EventHandler(this.Form16_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form16_FormClosing);
             this.Resize += new System.EventHandler(this.Form16_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.canvas1)).EndInit();
             this.ResumeLayout(false);

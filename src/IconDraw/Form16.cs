@@ -775,7 +775,7 @@ namespace IconDraw {
 
             // The recoloured bitmap is passed to the parent before it is disposed here.
             frm.SetFromBitmapColor(bmp);
-            pv.PictBox.Image = bmp;
+            pv.PictBox.Image = frm.GetBitmap();
             pv.Refresh();
             bmp.Dispose();
             ROW = ccp.ROW;

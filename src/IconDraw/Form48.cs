@@ -156,6 +156,7 @@ namespace IconDraw
 			this.ShowIcon = false;
 			this.Text = "Form48";
 			this.Load += new System.EventHandler(this.Form48_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form48_FormClosing);
 			this.Resize += new System.EventHandler(this.Form48_Resize);
 			((System.ComponentModel.ISupportInitialize)(this.canvas3)).EndInit();
 			this.ResumeLayout(false);
@@ -735,7 +736,7 @@ namespace IconDraw
 			
 			frm.SetFromBitmapColor(bitmap);
 			
-			pv.PictBox.Image = bitmap;
+			pv.PictBox.Image = frm.GetBitmap();
 			pv.Refresh();
 			
 			bitmap.Dispose();
