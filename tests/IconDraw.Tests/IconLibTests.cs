@@ -98,13 +98,13 @@ namespace IconDraw.Tests {
             Assert.Equal(new byte[] { 106, 106, 106, 100 }, Slice(pixels, 16 + 12));
             Assert.Equal(new byte[] { 100, 100, 100, 100 }, Slice(pixels, 4));
 
-            // 24 bits, last column, matched to white: the error is negative and clamps at 0, and
-            // nothing lies to the right.
+            // 24 bits, column 1 of 2, matched to white: the error is negative and clamps at 0,
+            // nothing lies to the right, and column 0 of the next row takes its share.
             byte[] rgb = { 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10 };
             fixed (byte* p = rgb) {
                 new FloydSteinbergDithering().Disperse(p, 1, 0, 24, 6, 2, 2, Color.White);
             }
-            Assert.Equal(new byte[] { 10, 10, 10, 10, 10, 10, 10, 10, 10, 0, 0, 0 }, rgb);
+            Assert.Equal(new byte[] { 10, 10, 10, 10, 10, 10, 0, 0, 0, 0, 0, 0 }, rgb);
         }
 
         private static byte[] Slice(byte[] bytes, int start) {

@@ -78,6 +78,20 @@ namespace IconDraw.Tests {
         }
 
         [Fact]
+        public void CanvasReportsItsImageAndTheDragCorners() {
+            using (Ui ui = new Ui()) {
+                EventImageArgs seen = null;
+                ui.Canvas.PictureBoxImageChange += (c, e) => seen = e;
+                ui.Tool("直線");
+                ui.Drag(15, 15, 75, 25);
+                Assert.NotNull(seen);
+                Assert.Same(ui.Canvas.Image, seen.Image);
+                Assert.Equal(new Point(15, 15), seen.ptStart);
+                Assert.Equal(new Point(75, 25), seen.ptEnd);
+            }
+        }
+
+        [Fact]
         public void PolyLineChainsSegmentsUntilRightClick() {
             using (Ui ui = new Ui()) {
                 ui.Tool("折れ線");

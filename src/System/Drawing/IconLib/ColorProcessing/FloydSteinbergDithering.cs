@@ -57,7 +57,7 @@ namespace System.Drawing.IconLib.ColorProcessing
 					
 					if ((y + 1) < height)
 					{
-						if ((x - 1) > 0)
+						if ((x - 1) >= 0)
 						{
 							var sample = (ushort*)((byte*)((Int16*)pixelSource + (x - 1)) + stride);
 							r = (byte)(((*sample & 0x7c00) >> 7) * mOffset16);
@@ -121,7 +121,7 @@ namespace System.Drawing.IconLib.ColorProcessing
 					
 					if ((y + 1) < height)
 					{
-						if ((x - 1) > 0)
+						if ((x - 1) >= 0)
 						{
 							// error palette_index * 3 / 16
 							pixel = (pixelSource + ((x - 1) * 3)) + stride;
@@ -179,7 +179,7 @@ namespace System.Drawing.IconLib.ColorProcessing
 					
 					if ((y + 1) < height)
 					{
-						if ((x - 1) > 0)
+						if ((x - 1) >= 0)
 						{
 							// error palette_index * 3 / 16
 							pixel = ((byte*)((Int32*)pixelSource + (x - 1))) + stride;
