@@ -604,7 +604,7 @@ namespace ColorPicker
 		/// <returns>True false の判定</returns>
 		public bool ShouldSerializeColor()
 			{
-			return Color != defaultColor;
+			return Color.ToArgb() != defaultColor.ToArgb();
 			}
 
 		[Browsable(true)]

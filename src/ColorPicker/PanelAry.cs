@@ -20,8 +20,8 @@ namespace ColorPicker
 		{
 			InitializeComponent();
 			
-			// panelAry is static, so this replaces the grid for every PanelAry, including ones
-			// made with the parameterless constructor.
+			// Each grid PanelAry keeps its own cells and hands the grid to them, so a cell indexes
+			// the grid it belongs to.
 			panelAry =  new PanelAry[row,col];
 			
 			for(int i = 0; i < row;i++)
@@ -29,13 +29,14 @@ namespace ColorPicker
 				for(int j = 0;j < col;j++)
 				{
 					panelAry[i, j] = new PanelAry();
+					panelAry[i, j].panelAry = panelAry;
 				}
 			}
 		}
 
 		private int colorType = 16;//as16,256
 
-		private static PanelAry[,] panelAry;
+		private PanelAry[,] panelAry;
 		
 		private int Row;
 		private int Col;

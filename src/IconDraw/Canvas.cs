@@ -262,10 +262,12 @@ namespace IconDraw
             int i = 0;
             int j = 0;
             j = 0;
-            for (x = 0; x < this.FWidth; x += this.Step, j++)
+            // As in SetColor, the index bound stops float rounding in the accumulated Step from
+            // running past the end of the array.
+            for (x = 0; x < this.FWidth && j < (int)this.Sizetype; x += this.Step, j++)
             {
                 i = 0;
-                for (y = 0; y < this.FHeight; y += this.Step, i++)
+                for (y = 0; y < this.FHeight && i < (int)this.Sizetype; y += this.Step, i++)
                 {
                     // Samples one pixel in from the cell's top-left corner, which keeps off the
                     // raised border drawn along the top and left edges of the canvas. With Step
@@ -275,6 +277,7 @@ namespace IconDraw
                 }
 
             }
+            bmp.Dispose();
             return cls;
         }
 
@@ -296,10 +299,10 @@ namespace IconDraw
                 int tempj = 0;
                 for (y = 0; y < this.FHeight && tempj < (int)this.sizeType; y += this.Step, tempj++)
                 {
-                    g.FillRectangle(
-                        new SolidBrush(lc[tempi, tempj]),
-                        Rects[tempi, tempj]
-                    );
+                    using (SolidBrush brush = new SolidBrush(lc[tempi, tempj]))
+                    {
+                        g.FillRectangle(brush, Rects[tempi, tempj]);
+                    }
                 }
             }
             this.Invalidate();

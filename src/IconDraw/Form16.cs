@@ -291,6 +291,10 @@ namespace IconDraw {
             Point point = new Point(e.X , e.Y);
             x0 = point.X;
             y0 = point.Y;
+            // The drag end starts at the click, so a click without a move keeps no end point
+            // from the last stroke.
+            x = x0;
+            y = y0;
             drag = true;
 
             // The canvas keeps its own copy of the start point as well as this form.
@@ -330,8 +334,8 @@ namespace IconDraw {
                 // nothing to erase.
                 ptEnd.X = -1;
                 ptEnd.Y = -1;
-                g.Dispose();
             }
+            g.Dispose();
         }
 
         /// <summary>
@@ -415,6 +419,10 @@ namespace IconDraw {
             if (!frm.DrawButtonCheckedCheck()) {
                 return;
             }
+            // A right click only ends the chain, which MouseDown has done.
+            if (e.Button == MouseButtons.Right) {
+                return;
+            }
 
             if (element == Element.Free || element == Element.Eraser
                         || element == Element.Fill || element == Element.SPoit) {
@@ -488,7 +496,8 @@ namespace IconDraw {
             }
             drawPen.Dispose();
             g.Dispose();
-            // The committed shape uses the last mouse move position, not the mouse up point.
+            // The committed line and rectangle use the last mouse move position, not the mouse up
+            // point; the ellipse uses the box worked out above.
             cx = x - x0;
             cy = y - y0;
             drawPen = new Pen(CAry[ROW , COL] , 1.0f);
@@ -501,7 +510,7 @@ namespace IconDraw {
                     Canvas.Refresh();
                     break;
                 case Element.Ellipse:
-                    g.DrawEllipse(drawPen , x0 , y0 , cx , cy);
+                    g.DrawEllipse(drawPen , rx , ry , rw , rh);
                     CanvasBlockFill();
                     Canvas.Refresh();
                     break;
@@ -589,8 +598,9 @@ namespace IconDraw {
             for (int i = 0 ; i < 16 ; i++) {
                 for (int j = 0 ; j < 16 ; j++) {
                     if (Rects[i , j].Contains(p)) {
-                        g.FillRectangle(new SolidBrush(CAry[ROW , COL]),
-                            Rects[i , j]);
+                        using (SolidBrush brush = new SolidBrush(CAry[ROW , COL])) {
+                            g.FillRectangle(brush , Rects[i , j]);
+                        }
                         g.DrawRectangle(Pens.Black , Rects[i , j].X , Rects[i , j].Y , Rects[i , j].Width , Rects[i , j].Height);
                         Canvas.Invalidate();
                         pv.PictBox.Image = frm.GetBitmap();
@@ -686,7 +696,9 @@ namespace IconDraw {
             }
             g = Graphics.FromImage(Canvas.Image);
             for (int i = 0 ; i < p.Length ; i++) {
-                g.FillRectangle(new SolidBrush(CAry[ROW , COL]) , Rects[p[i].X , p[i].Y]);
+                using (SolidBrush brush = new SolidBrush(CAry[ROW , COL])) {
+                    g.FillRectangle(brush , Rects[p[i].X , p[i].Y]);
+                }
             }
             Canvas.Invalidate();
             g.Dispose();

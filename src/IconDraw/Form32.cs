@@ -234,6 +234,10 @@ namespace IconDraw
 				Point p = new Point(e.X, e.Y);
 				x0 = p.X;
 				y0 = p.Y;
+				// The drag end starts at the click, so a click without a move keeps no end point
+				// from the last stroke.
+				x = x0;
+				y = y0;
 				drag = true;
 				
 				//クリック位置を設定
@@ -275,9 +279,8 @@ namespace IconDraw
 					drawFlag = true;
 					ptEnd.X = -1;
 					ptEnd.Y = -1;
-					
-					g.Dispose();
 				}
+				g.Dispose();
 			}
 		}
 		private void Canvas_MouseMove(object sender,
@@ -376,6 +379,11 @@ namespace IconDraw
 			{
 				return;
 			}
+			// A right click only ends the sequence, which MouseDown has done.
+			if(e.Button == MouseButtons.Right)
+			{
+				return;
+			}
 			
 			// Single-point tools end their stroke on release and refresh the preview.
 			if((element == Element.Free
@@ -460,7 +468,8 @@ namespace IconDraw
 			
 			g = Graphics.FromImage(Canvas.Image);
 			
-			// Commit using the start from MouseDown and the last position from MouseMove.
+			// Commit using the start from MouseDown and the last position from MouseMove; the
+			// ellipse uses the box worked out above.
 			// CanvasBlockFill then turns the thin line into whole cells.
 			switch(element)
 			{
@@ -470,7 +479,7 @@ namespace IconDraw
 					Canvas.Refresh();
 					break;
 				case Element.Ellipse:
-					g.DrawEllipse(drawPen, x0, y0, cx, cy);
+					g.DrawEllipse(drawPen, rx, ry, rw, rh);
 					CanvasBlockFill();
 					Canvas.Refresh();
 					break;
@@ -549,8 +558,10 @@ namespace IconDraw
 				{
 					if(Rects[r,c].Contains(p))
 					{
-						g.FillRectangle(new SolidBrush(CAry[ROW, COL]),
-						                Rects[r,c]);
+						using(SolidBrush brush = new SolidBrush(CAry[ROW, COL]))
+						{
+							g.FillRectangle(brush, Rects[r,c]);
+						}
 						
 						//Penを使って矩形を描く
 						g.DrawRectangle(Pens.Black,
@@ -650,8 +661,10 @@ namespace IconDraw
 			
 			for(int c = 0; c < drawedPoints.Length; c++)
 			{
-				g.FillRectangle(new SolidBrush(CAry[ROW, COL]),
-				                Rects[drawedPoints[c].X, drawedPoints[c].Y]);
+				using(SolidBrush brush = new SolidBrush(CAry[ROW, COL]))
+				{
+					g.FillRectangle(brush, Rects[drawedPoints[c].X, drawedPoints[c].Y]);
+				}
 			}
 			Canvas.Invalidate();
 			g.Dispose();

@@ -1,9 +1,11 @@
+using System;
 using System.Drawing;
 using System.Drawing.IconLib;
 using System.Drawing.IconLib.BitmapEncoders;
 using System.Drawing.IconLib.ColorProcessing;
 using System.Drawing.IconLib.Exceptions;
 using System.IO;
+using System.Runtime.InteropServices;
 using Xunit;
 
 namespace IconDraw.Tests {
@@ -105,6 +107,11 @@ namespace IconDraw.Tests {
                 new FloydSteinbergDithering().Disperse(p, 1, 0, 24, 6, 2, 2, Color.White);
             }
             Assert.Equal(new byte[] { 10, 10, 10, 10, 10, 10, 0, 0, 0, 0, 0, 0 }, rgb);
+        }
+
+        [Fact]
+        public void IconInfoHandlesSitAtTheirNaturalAlignment() {
+            Assert.Equal(IntPtr.Size == 8 ? 16 : 12, (int)Marshal.OffsetOf(typeof(ICONINFO), "hbmMask"));
         }
 
         private static byte[] Slice(byte[] bytes, int start) {

@@ -25,8 +25,12 @@ namespace IconDraw.Tests {
                 ui.Swatch(0, 2);
                 int y = n * 10 - 5;
                 ui.Drag(n * 10 - 35, y, n * 10 - 5, y);
-                string last = ui.Cells(ui.ColorPick.CustomColorPicker.ColorAry[0, 2]).Split('\n')[n - 1];
+                Color red = ui.ColorPick.CustomColorPicker.ColorAry[0, 2];
+                string last = ui.Cells(red).Split('\n')[n - 1];
                 Assert.Equal(new string('.', n - 4) + "####", last);
+                // A click without a move draws nothing back to that line's end.
+                ui.Click(15, 15);
+                Assert.NotEqual(red.ToArgb(), ((Bitmap)ui.Canvas.Image).GetPixel(55, 55).ToArgb());
                 Assert.Equal(new Size(n, n), ui.PreView.PictBox.Image.Size);
             }
         }
@@ -101,7 +105,8 @@ namespace IconDraw.Tests {
                 ui.Click(75, 15);
                 ui.Move(75, 45);
                 ui.Click(75, 45);
-                ui.Down(75, 45, MouseButtons.Right);
+                // The right click ends the chain with no segment to its own point.
+                ui.Click(35, 65, MouseButtons.Right);
                 Assert.Equal(
                     "........\n" +
                     ".#######\n" +

@@ -46,6 +46,16 @@ namespace IconDraw.Tests {
         }
 
         [Fact]
+        public void EachPanelAryKeepsItsOwnGrid() {
+            PanelAry first = new PanelAry(1, 2);
+            PanelAry second = new PanelAry(1, 2);
+            first[0, 1].BackColor = Color.Red;
+            // A cell indexes its own grid, as a swatch click does.
+            Assert.Same(first[0, 1], first[0, 1][0, 1]);
+            Assert.NotEqual(Color.Red, second[0, 1].BackColor);
+        }
+
+        [Fact]
         public void GetColorIndexFindsPixelsOfTheEntryByArgb() {
             ColorAry cary = new ColorAry(1, 1);
             cary[0, 0] = Color.Red;

@@ -64,13 +64,13 @@ namespace IconDraw.Tests {
             Invoke(Canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x, y, 0));
         }
 
-        public void Up(int x, int y) {
-            Invoke(Canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        public void Up(int x, int y, MouseButtons button = MouseButtons.Left) {
+            Invoke(Canvas, "OnMouseUp", new MouseEventArgs(button, 1, x, y, 0));
         }
 
-        public void Click(int x, int y) {
-            Down(x, y);
-            Up(x, y);
+        public void Click(int x, int y, MouseButtons button = MouseButtons.Left) {
+            Down(x, y, button);
+            Up(x, y, button);
         }
 
         public void Drag(int x0, int y0, int x1, int y1) {

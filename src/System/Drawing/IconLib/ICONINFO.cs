@@ -4,10 +4,10 @@ using System.Runtime.InteropServices;
 namespace System.Drawing.IconLib
 {
     /// <summary>
-    /// Packing 1 sets the field offsets here; the handles follow the three leading fields without
-    /// padding.
+    /// Fields are laid out at their natural alignment, as the native ICONINFO is, so in a 64-bit
+    /// process the handles start at offset 16.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [StructLayout(LayoutKind.Sequential)]
     [Author("Doe, John")]
     internal struct ICONINFO
     {

@@ -29,7 +29,8 @@ namespace System.Drawing.IconLib.BitmapEncoders
             get
             {
                 MemoryStream memoryStream = new MemoryStream();
-                this.Icon.ToBitmap().Save(memoryStream, Drawing.Imaging.ImageFormat.Png);
+                using (Bitmap bitmap = this.Icon.ToBitmap())
+                    bitmap.Save(memoryStream, Drawing.Imaging.ImageFormat.Png);
                 return ((int)memoryStream.Length);
             }
         }
@@ -45,8 +46,8 @@ namespace System.Drawing.IconLib.BitmapEncoders
             if (resourceSize < 0 || (stream.CanSeek && resourceSize > stream.Length - stream.Position))
                 throw new InvalidMultiIconFileException();
 
-            byte[] buffer = new byte[resourceSize];
-            stream.Read(buffer, 0, buffer.Length);
+            // ReadBytes reads on until it has resourceSize bytes, where one Read may return fewer.
+            byte[] buffer = new BinaryReader(stream).ReadBytes(resourceSize);
             MemoryStream memoryStream = new MemoryStream(buffer);
 
             Bitmap bitmap = new Bitmap(memoryStream);
@@ -61,7 +62,8 @@ namespace System.Drawing.IconLib.BitmapEncoders
         public override void Write(System.IO.Stream stream)
         {
             MemoryStream memoryStream = new MemoryStream();
-            this.Icon.ToBitmap().Save(memoryStream, Drawing.Imaging.ImageFormat.Png);
+            using (Bitmap bitmap = this.Icon.ToBitmap())
+                bitmap.Save(memoryStream, Drawing.Imaging.ImageFormat.Png);
             // GetBuffer can be longer than the data written, so only Length bytes are passed on.
             byte[] buffer = memoryStream.GetBuffer();
 
