@@ -21,9 +21,9 @@ namespace IconDraw
             // Synchronized makes add and remove lock on this Canvas instance, so concurrent
             // subscriptions do not lose handlers.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { t += value; }
+            add { pictureBoxImageChangeHandler += value; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { t -= value; }
+            remove { pictureBoxImageChangeHandler -= value; }
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace IconDraw
         /// <summary>
         /// Backing delegate for PictureBoxImageChange; it is null while nobody has subscribed.
         /// </summary>
-        private PictureBoxImageChange t;
+        private PictureBoxImageChange pictureBoxImageChangeHandler;
 
         /// <summary>
         /// 图片大小
@@ -46,7 +46,7 @@ namespace IconDraw
         /// <summary>
         /// 格子的大小
         /// </summary>
-        private float step = (float)STEP;
+        private float step = STEP;
 
         /// <summary>
         /// 画布长
@@ -261,7 +261,6 @@ namespace IconDraw
             float y = 0;
             int i = 0;
             int j = 0;
-            j = 0;
             // As in SetColor, the index bound stops float rounding in the accumulated Step from
             // running past the end of the array.
             for (x = 0; x < this.FWidth && j < (int)this.Sizetype; x += this.Step, j++)
@@ -284,30 +283,28 @@ namespace IconDraw
         //根据颜色初始化图片
         public void SetColor(Color[,] lc)
         {
-            Bitmap currBitmap = new Bitmap(this.Width, this.Height);
             // Paints straight onto the current Image, so Init must have run first. lc must be at
             // least (int)sizeType in both dimensions and uses the same [column, row] order as
             // GetColor.
             Graphics g = Graphics.FromImage(this.Image);
             float x;
-            int tempi = 0;
+            int i = 0;
             // The index bound stops float rounding in the accumulated Step from running past the
             // end of the array.
-            for (x = 0; x < this.FWidth && tempi < (int)this.sizeType; x += this.Step, tempi++)
+            for (x = 0; x < this.FWidth && i < (int)this.sizeType; x += this.Step, i++)
             {
                 float y = 0;
-                int tempj = 0;
-                for (y = 0; y < this.FHeight && tempj < (int)this.sizeType; y += this.Step, tempj++)
+                int j = 0;
+                for (y = 0; y < this.FHeight && j < (int)this.sizeType; y += this.Step, j++)
                 {
-                    using (SolidBrush brush = new SolidBrush(lc[tempi, tempj]))
+                    using (SolidBrush brush = new SolidBrush(lc[i, j]))
                     {
-                        g.FillRectangle(brush, Rects[tempi, tempj]);
+                        g.FillRectangle(brush, Rects[i, j]);
                     }
                 }
             }
             this.Invalidate();
             g.Dispose();
-            currBitmap.Dispose();
         }
 
         /// <summary>
@@ -324,35 +321,27 @@ namespace IconDraw
             this.FWidth = w;
             this.FHeight = h;
             this.Size = new Size((int)this.FWidth, (int)this.FHeight);
-            float x = STEP;
-            x *= zoom;
-            this.Step = x;
+            this.Step = STEP * zoom;
             Rects = new RectangleF[(int)this.sizeType, (int)this.sizeType];
             // A fresh bitmap replaces Image, so every Init discards what was drawn. To keep the
             // colours, read them with GetColor first and put them back with SetColor.
             Bitmap currBitmap = new Bitmap(this.Width, this.Height);
             this.Image = currBitmap;
             Graphics g = Graphics.FromImage(this.Image);
-            float temp;
-            float temp2;
-            int tempi = 0;
-            int tempj = 0;
+            float x;
+            float y;
+            int i = 0;
+            int j = 0;
 
-            temp = 0;
-            temp2 = 0;
-            tempi = 0;
-            tempj = 0;
-            tempi = 0;
             // As in SetColor, both the float position and the cell index bound the loop.
-            for (temp = 0; temp < this.FWidth && tempi < (int)this.sizeType; temp += this.Step, tempi++)
+            for (x = 0; x < this.FWidth && i < (int)this.sizeType; x += this.Step, i++)
             {
-                temp2 = 0;
-                tempj = 0;
-                for (temp2 = 0; temp2 < this.FHeight && tempj < (int)this.sizeType; temp2 += this.Step, tempj++)
+                j = 0;
+                for (y = 0; y < this.FHeight && j < (int)this.sizeType; y += this.Step, j++)
                 {
                     // Cell (i, j) starts at (i·Step, j·Step), so the first index runs
                     // horizontally.
-                    Rects[tempi, tempj] = new RectangleF(temp, temp2, this.Step, this.Step);
+                    Rects[i, j] = new RectangleF(x, y, this.Step, this.Step);
                 }
             }
             this.BorderStyle = BorderStyle.None;
@@ -435,8 +424,8 @@ namespace IconDraw
 
         protected virtual void OnRaisePictureBoxImageChange(EventImageArgs ea)
         {
-            if (t != null)
-                t(this, ea);
+            if (pictureBoxImageChangeHandler != null)
+                pictureBoxImageChangeHandler(this, ea);
         }
 
         private void InitializeComponent()
@@ -463,8 +452,8 @@ namespace IconDraw
     public class EventImageArgs : EventArgs
     {
         private System.Drawing.Image image;
-        private System.Drawing.Point points;
-        private System.Drawing.Point pointe;
+        private System.Drawing.Point pointStart;
+        private System.Drawing.Point pointEnd;
 
         #region 属性
         public System.Drawing.Image Image
@@ -474,13 +463,13 @@ namespace IconDraw
         }
         public System.Drawing.Point ptStart
         {
-            get { return this.points; }
-            set { this.points = value; }
+            get { return this.pointStart; }
+            set { this.pointStart = value; }
         }
         public System.Drawing.Point ptEnd
         {
-            get { return this.pointe; }
-            set { this.pointe = value; }
+            get { return this.pointEnd; }
+            set { this.pointEnd = value; }
         }
         #endregion
 
@@ -489,7 +478,7 @@ namespace IconDraw
         /// </summary>
         public EventImageArgs(System.Drawing.Image img, System.Drawing.Point sp, System.Drawing.Point ep)
         {
-            this.image = img; this.points = sp; this.pointe = ep;
+            this.image = img; this.pointStart = sp; this.pointEnd = ep;
         }
     }
 }
