@@ -35,7 +35,7 @@ namespace ColorPicker
 											//指定カラーを表示するラベル
 		private System.Windows.Forms.Panel ColorPanel;
 		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label labeR;
+		private System.Windows.Forms.Label labelR;
 		private System.Windows.Forms.Label labelG;
 		private System.Windows.Forms.Label labelB;
 		/// <summary>
@@ -107,7 +107,7 @@ namespace ColorPicker
 			this.ColorLabel = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.ColorPanel = new System.Windows.Forms.Panel();
-			this.labeR = new System.Windows.Forms.Label();
+			this.labelR = new System.Windows.Forms.Label();
 			this.labelG = new System.Windows.Forms.Label();
 			this.labelB = new System.Windows.Forms.Label();
 			((System.ComponentModel.ISupportInitialize)(this.NumericUpDownRed)).BeginInit();
@@ -219,19 +219,19 @@ namespace ColorPicker
 			this.ColorPanel.Size = new System.Drawing.Size(160, 160);
 			this.ColorPanel.TabIndex = 19;
 			// 
-			// labeR
+			// labelR
 			// 
-			this.labeR.AutoSize = true;
-			this.labeR.BackColor = System.Drawing.Color.Red;
-			this.labeR.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.labeR.Font = new System.Drawing.Font("MS UI Gothic", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
+			this.labelR.AutoSize = true;
+			this.labelR.BackColor = System.Drawing.Color.Red;
+			this.labelR.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.labelR.Font = new System.Drawing.Font("MS UI Gothic", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
 													  ((System.Byte)(128)));
-			this.labeR.Location = new System.Drawing.Point(4, 46);
-			this.labeR.Name = "labeR";
-			this.labeR.Size = new System.Drawing.Size(17, 15);
-			this.labeR.TabIndex = 20;
-			this.labeR.Text = "R";
-			this.labeR.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.labelR.Location = new System.Drawing.Point(4, 46);
+			this.labelR.Name = "labelR";
+			this.labelR.Size = new System.Drawing.Size(17, 15);
+			this.labelR.TabIndex = 20;
+			this.labelR.Text = "R";
+			this.labelR.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// labelG
 			// 
@@ -265,7 +265,7 @@ namespace ColorPicker
 			// 
 			this.Controls.Add(this.labelB);
 			this.Controls.Add(this.labelG);
-			this.Controls.Add(this.labeR);
+			this.Controls.Add(this.labelR);
 			this.Controls.Add(this.ColorPanel);
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.ColorLabel);
@@ -533,9 +533,6 @@ namespace ColorPicker
 			{
 			if (colorChangedHandler != null)
 				{
-				Color color = Color.FromArgb(ScrollBarRed.Value, ScrollBarGreen.Value,
-											 ScrollBarBlue.Value);
-
 				// Raised with this control as sender; e already holds the color.
 				colorChangedHandler(this, e);
 				}
@@ -1288,8 +1285,7 @@ namespace ColorPicker
 					}
 			// Copies the current Color into the drawing-color label after the palette is built. At
 			// load this is white unless Color was set earlier.
-			Color color = Color;
-			this.ColorSet(color);
+			this.ColorSet(Color);
 			}
 
 		/// <summary>

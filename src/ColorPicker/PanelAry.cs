@@ -65,12 +65,12 @@ namespace ColorPicker
                     {
                         this[ROW,COL].ForeColor
 						= this[ROW,COL].BackColor = value;
-                        RaisPanelColorChange();
+                        RaisePanelColorChange();
                     }
             }
         }
 
-        private void RaisPanelColorChange()
+        private void RaisePanelColorChange()
         {
             ColorChangedEventArgs e = new ColorChangedEventArgs(Color);
             OnColorChange(e);
