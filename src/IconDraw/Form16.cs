@@ -186,7 +186,7 @@ namespace IconDraw {
         /// <summary>
         /// 描画要素を取得、設定するプロパティ
         /// </summary>
-        public Element eLement {
+        public Element Element {
             get {
                 return element;
             }
@@ -716,22 +716,22 @@ namespace IconDraw {
             }
 
             RectInPointPos RectPos;
-            WidthHeight WithAndHeight;
+            WidthHeight WidthAndHeight;
 
             Bitmap bmap = new Bitmap(Canvas.Image);
 
             PointF[,] ps = new PointF[(int)Canvas.Step , (int)Canvas.Step];
 
             RectPos = new RectInPointPos(ptStart , ptEnd);
-            WithAndHeight = RectPos.CheckRect();
+            WidthAndHeight = RectPos.CheckRect();
 
             List<Point> list = new List<Point>();
             for (int i = (int)RectPos.pStart.X / (int)Canvas.Step * (int)Canvas.Zoom ;
-                i < (int)WithAndHeight.Width / ((int)Canvas.Step * (int)Canvas.Zoom) ;
+                i < (int)WidthAndHeight.Width / ((int)Canvas.Step * (int)Canvas.Zoom) ;
                 i++) {
                 for (
                     int j = (int)RectPos.pStart.Y / (int)Canvas.Step * (int)Canvas.Zoom ;
-                    j < (int)WithAndHeight.Height / ((int)Canvas.Step * (int)Canvas.Zoom) ;
+                    j < (int)WidthAndHeight.Height / ((int)Canvas.Step * (int)Canvas.Zoom) ;
                     j++) {
                     for (int k = 1 ; k < ps.GetLength(0) ; k++) {
                         for (int l = 1 ; l < ps.GetLength(1) ; l++) {

@@ -164,7 +164,7 @@ namespace IconDraw
 
 		}
 		
-		public Element eLement
+		public Element Element
 		{
 			get{return element;}
 			set{element = value;}
@@ -677,7 +677,7 @@ namespace IconDraw
 				return null;
 			}
 
-			Bitmap bmp1 = new Bitmap(Canvas.Image);
+			Bitmap bmp = new Bitmap(Canvas.Image);
 			PointF[,] tmpPoints = new PointF[(int)Canvas.Step, (int)Canvas.Step];
 			RectInPointPos rip = new RectInPointPos(ptStart, ptEnd);
 			WidthHeight wh = rip.CheckRect();
@@ -699,9 +699,9 @@ namespace IconDraw
 						{
 							tmpPoints[tr, tc] = new PointF(Rects[r, c].Location.X + tr,
 							                               Rects[r, c].Location.Y + tc);
-							Color test = CAry[ROW, COL];
+							Color color = CAry[ROW, COL];
 							
-							if((test.Name == bmp1.GetPixel((int)tmpPoints[tr, tc].X, (int)tmpPoints[tr, tc].Y).Name)
+							if((color.Name == bmp.GetPixel((int)tmpPoints[tr, tc].X, (int)tmpPoints[tr, tc].Y).Name)
 							  &&(!points.Contains(new Point(r,c))))
 							{
 								points.Add(new Point(r, c));
@@ -710,7 +710,7 @@ namespace IconDraw
 					}
 				}
 			}
-			bmp1.Dispose();
+			bmp.Dispose();
 			return points.ToArray();
 		}
 		private void Form32_Load(object sender, System.EventArgs e)
@@ -728,22 +728,22 @@ namespace IconDraw
 		}
 		private void CustomColorPicker_ColorChanged(object sender, ColorPicker.ColorChangedEventArgs e)
 		{
-			ColorPicker.CustomColorPicker cpc
+			ColorPicker.CustomColorPicker ccp
 				= (ColorPicker.CustomColorPicker)sender;
 			
 			Bitmap bitmap = new Bitmap(frm.GetBitmap());
 			
 			// GetColorIndex is called while CAry still holds the old entry, before the assignment
 			// below replaces it.
-			Point[] points = frm.GetColorIndex(bitmap, CAry, cpc.ROW, cpc.COL);
+			Point[] points = frm.GetColorIndex(bitmap, CAry, ccp.ROW, ccp.COL);
 			
-			CAry[cpc.ROW, cpc.COL] = e.Color;
+			CAry[ccp.ROW, ccp.COL] = e.Color;
 			
 			if(points != null && points.Length != 0)
 			{
 				foreach(Point point in points)
 				{
-					bitmap.SetPixel(point.X, point.Y, CAry[cpc.ROW, cpc.COL]);
+					bitmap.SetPixel(point.X, point.Y, CAry[ccp.ROW, ccp.COL]);
 				}
 			}
 			
@@ -754,8 +754,8 @@ namespace IconDraw
 			
 			bitmap.Dispose();
 			// Later drawing uses the entry just edited.
-			ROW = cpc.ROW;
-			COL = cpc.COL;
+			ROW = ccp.ROW;
+			COL = ccp.COL;
 		}
 		private void Form32_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{

@@ -136,11 +136,11 @@ namespace IconDraw {
 
         private void SetElement(Element element) {
             if (frm16 != null) {
-                frm16.eLement = element;
+                frm16.Element = element;
             } else if (frm32 != null) {
-                frm32.eLement = element;
+                frm32.Element = element;
             } else if (frm48 != null) {
-                frm48.eLement = element;
+                frm48.Element = element;
             }
         }
 

@@ -65,7 +65,7 @@ namespace IconDraw.Tests {
                 ui.Tool("直線");
                 ui.Tool("自由線");
                 Assert.True(ui.Main.DrawButtonCheckedCheck());
-                Assert.Equal(Element.Free, ((Form16)ui.Editor).eLement);
+                Assert.Equal(Element.Free, ((Form16)ui.Editor).Element);
                 ui.Tool("自由線");
                 Assert.False(ui.Main.DrawButtonCheckedCheck());
             }
